@@ -1,5 +1,5 @@
 using DevMateKit.DMActivation.API;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using Alvario.Common;
 using Alvario.Infrastructure;

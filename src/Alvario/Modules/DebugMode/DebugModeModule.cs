@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Alvario.Infrastructure.Interfaces;
 using Alvario.Modules.DebugMode.Interfaces;
 using Alvario.Modules.DebugMode.ViewModel;
@@ -15,7 +15,7 @@ namespace Alvario.Modules.DebugMode
         {
             // Container-controlled lifetime gives one shared controller, so every resolver of
             // IDebugModeOperation sees the same flags and GALogStatusChange subscribers.
-            container.RegisterType(typeof(Alvario.Infrastructure.Interfaces.IDebugModeOperation), typeof(DebugModeController), new Microsoft.Practices.Unity.ContainerControlledLifetimeManager());
+            container.RegisterType(typeof(Alvario.Infrastructure.Interfaces.IDebugModeOperation), typeof(DebugModeController), new Unity.Lifetime.ContainerControlledLifetimeManager());
             // No lifetime manager is given, so each resolve builds a new view model.
             container.RegisterType(typeof(Alvario.Modules.DebugMode.Interfaces.IDebugModeViewModel), typeof(Alvario.Modules.DebugMode.ViewModel.DebugModeViewModel));
         }

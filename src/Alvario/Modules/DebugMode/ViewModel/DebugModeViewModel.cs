@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using Alvario.Common;
 using Alvario.Infrastructure;
 using Alvario.Infrastructure.Base;

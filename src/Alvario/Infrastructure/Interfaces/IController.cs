@@ -1,0 +1,9 @@
+namespace Alvario.Infrastructure.Interfaces
+{
+    public interface IController
+    {
+        void Initialize();
+
+        void Run();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alvario.Infrastructure.Interfaces
+{
+    public interface IHideDebugModeOperation
+    {
+        void ResetStoreValue();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alvario.Modules.DebugMode.Interfaces
+{
+    public interface IDebugModeViewModel
+    {
+        void Show();
+
+        void LoadDebugModeSettings();
+    }
+}
