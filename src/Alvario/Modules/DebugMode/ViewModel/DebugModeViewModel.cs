@@ -237,8 +237,9 @@ namespace Alvario.Modules.DebugMode.ViewModel
                     _debugSettingsTemp.IsFakeClean = debugSettings.IsFakeClean;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
 
             try
@@ -776,8 +777,9 @@ namespace Alvario.Modules.DebugMode.ViewModel
                     Restart();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
