@@ -27,7 +27,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
             this._debugSettingsTemp = new DebugSettings();
 
             this._buttonConfirmCommand = new CommandModel(ConfirmCommand);
-            this._buttonCacelCommand = new CommandModel(CacelCommand);
+            this._buttonCancelCommand = new CommandModel(CancelCommand);
             this._buttonCrashMeCommand = new CommandModel(CrashMeCommand);
             this._buttonShowDialogWindowsCommand = new CommandModel(ShowDialogWindows);
             this._buttonShowReminderWindowsCommand = new CommandModel(ShowReminderWindows);
@@ -67,12 +67,12 @@ namespace Alvario.Modules.DebugMode.ViewModel
         private double _scalingNumber = 1.0;
         private DebugModeState _modeState;
         private string _buttonConfirm;
-        private string _buttonCacel;
+        private string _buttonCancel;
         private bool _buttonConfirmVisibility;
-        private bool _buttonCacelVisibility;
+        private bool _buttonCancelVisibility;
 
         private ICommand _buttonConfirmCommand;
-        private ICommand _buttonCacelCommand;
+        private ICommand _buttonCancelCommand;
         private ICommand _buttonCrashMeCommand;
         private ICommand _buttonShowDialogWindowsCommand;
         private ICommand _buttonShowReminderWindowsCommand;
@@ -177,7 +177,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                     }
 
                     // Backing fields are set directly rather than through the properties, so
-                    // loading does not run ExectuteState or mark the settings as changed.
+                    // loading does not run ExecuteState or mark the settings as changed.
                     _isUseGaCode = debugSettings.IsUseGaCode;
                     _gaCode = debugSettings.GaCode;
 
@@ -289,7 +289,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 // recomputes the mode. The snapshot in _debugSettingsTemp changes only on load or
                 // save.
                 _debugSettings.GaCode = GaCode;
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -306,7 +306,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 RaisePropertyChanged("IsUseGaCode");
 
                 _debugSettings.IsUseGaCode = this.IsUseGaCode;
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -321,7 +321,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 _mixpanelCode = value;
                 RaisePropertyChanged("MixpanelCode");
                 _debugSettings.MixpanelCode = MixpanelCode;
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -336,7 +336,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 _isUseMixpanelCode = value;
                 RaisePropertyChanged("IsUseMixpanelCode");
                 _debugSettings.IsUseMixpanelCode = this.IsUseMixpanelCode;
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -352,7 +352,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 RaisePropertyChanged("IsEnableGaLog");
                 _debugSettings.IsEnableGaLog = this.IsEnableGaLog;
 
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -368,7 +368,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 RaisePropertyChanged("IsCrashMe");
                 _debugSettings.IsCrashMe = this.IsCrashMe;
 
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -384,7 +384,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 RaisePropertyChanged("IsEnableDataHubLog");
                 _debugSettings.IsEnableDataHubLog = this.IsEnableDataHubLog;
 
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -399,7 +399,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 _isEnableMixpanelLog = value;
                 RaisePropertyChanged("IsEnableMixpanelLog");
                 _debugSettings.IsEnableMixpanelLog = this.IsEnableMixpanelLog;
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -415,7 +415,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 RaisePropertyChanged("IsTestUpdate");
                 _debugSettings.IsTestUpdate = this.IsTestUpdate;
 
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -444,7 +444,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 RaisePropertyChanged("IsFakeClean");
                 _debugSettings.IsFakeClean = this.IsFakeClean;
 
-                ExectuteState();
+                ExecuteState();
             }
         }
 
@@ -478,17 +478,17 @@ namespace Alvario.Modules.DebugMode.ViewModel
             }
         }
 
-        public bool ButtonCacelVisibility
+        public bool ButtonCancelVisibility
         {
             get
             {
 
-                return _buttonCacelVisibility;
+                return _buttonCancelVisibility;
             }
             set
             {
-                _buttonCacelVisibility = value;
-                RaisePropertyChanged("ButtonCacelVisibility");
+                _buttonCancelVisibility = value;
+                RaisePropertyChanged("ButtonCancelVisibility");
             }
         }
 
@@ -505,16 +505,16 @@ namespace Alvario.Modules.DebugMode.ViewModel
             }
         }
 
-        public string ButtonCacel
+        public string ButtonCancel
         {
             get
             {
-                return _buttonCacel;
+                return _buttonCancel;
             }
             set
             {
-                _buttonCacel = value;
-                RaisePropertyChanged("ButtonCacel");
+                _buttonCancel = value;
+                RaisePropertyChanged("ButtonCancel");
             }
         }
 
@@ -608,9 +608,9 @@ namespace Alvario.Modules.DebugMode.ViewModel
             get { return _buttonConfirmCommand; }
         }
 
-        public ICommand ButtonCacelCommand
+        public ICommand ButtonCancelCommand
         {
-            get { return _buttonCacelCommand; }
+            get { return _buttonCancelCommand; }
         }
 
         public ICommand ButtonCrashMeCommand
@@ -714,17 +714,17 @@ namespace Alvario.Modules.DebugMode.ViewModel
                     // cancel button acts as Close.
                     this.ButtonConfirm = "";
                     this.ButtonConfirmVisibility = false;
-                    this.ButtonCacel = ConstantStringHelper.Close;
+                    this.ButtonCancel = ConstantStringHelper.Close;
                     break;
                 case DebugModeState.SaveChange:
                     this.ButtonConfirm = ConstantStringHelper.SaveChanges;
                     this.ButtonConfirmVisibility = true;
-                    this.ButtonCacel = ConstantStringHelper.Cancel;
+                    this.ButtonCancel = ConstantStringHelper.Cancel;
                     break;
                 case DebugModeState.SaveChangeAndRestart:
                     this.ButtonConfirm = ConstantStringHelper.SaveChangesAndRestart;
                     this.ButtonConfirmVisibility = true;
-                    this.ButtonCacel = ConstantStringHelper.Cancel;
+                    this.ButtonCancel = ConstantStringHelper.Cancel;
                     break;
                 default:
                     break;
@@ -739,7 +739,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 // the restart are all skipped and the pending state stays as it was.
                 BinaryFile.Instance.WriteToBinaryFile<DebugSettings>(FileName, _debugSettings, false);
                 // Copying the working values into the snapshot makes every Change check false, so
-                // the ExectuteState call below returns the mode to Normal.
+                // the ExecuteState call below returns the mode to Normal.
                 _debugSettingsTemp.IsUseGaCode = _debugSettings.IsUseGaCode;
                 _debugSettingsTemp.GaCode = _debugSettings.GaCode;
 
@@ -768,7 +768,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 _debugModeOperation.LoadIsTestUpdate = _debugSettings.IsTestUpdate;
                 _debugModeOperation.LoadIsFakeClean = _debugSettings.IsFakeClean;
 
-                ExectuteState();
+                ExecuteState();
 
                 // The restart is requested only after the settings are written and the mode is
                 // reset.
@@ -784,11 +784,11 @@ namespace Alvario.Modules.DebugMode.ViewModel
         }
 
         /// <summary>
-        /// Assigning through the properties runs ExectuteState for each field. The mode can pass
+        /// Assigning through the properties runs ExecuteState for each field. The mode can pass
         /// through intermediate states, but once every field matches the snapshot it ends at
         /// Normal.
         /// </summary>
-        void CancelebugModeSettings()
+        void CancelDebugModeSettings()
         {
             this.IsUseGaCode = this._debugSettingsTemp.IsUseGaCode;
             this.GaCode = this._debugSettingsTemp.GaCode;
@@ -805,7 +805,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
             this.IsFakeClean = this._debugSettingsTemp.IsFakeClean;
         }
 
-        private void CacelCommand(object obj)
+        private void CancelCommand(object obj)
         {
             // The cancel button closes the window only when nothing is pending. Otherwise it
             // reverts the edits and leaves the window open.
@@ -819,10 +819,10 @@ namespace Alvario.Modules.DebugMode.ViewModel
 
                     break;
                 case DebugModeState.SaveChange:
-                    CancelebugModeSettings();
+                    CancelDebugModeSettings();
                     break;
                 case DebugModeState.SaveChangeAndRestart:
-                    CancelebugModeSettings();
+                    CancelDebugModeSettings();
                     break;
                 default:
                     break;
@@ -857,7 +857,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 }
 
                 // This state is not tied to any field difference. The next property change that
-                // runs ExectuteState replaces it.
+                // runs ExecuteState replaces it.
                 ModeState = DebugModeState.SaveChangeAndRestart;
             }
             catch (Exception ex)
@@ -902,7 +902,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
         private void RunSecureEraseDropAgent(string arg)
         {
             var path = Assembly.GetExecutingAssembly().Location;
-            var dropAgentProgress = new Process
+            var dropAgentProcess = new Process
             {
                 StartInfo =
                 {
@@ -912,7 +912,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 }
             };
 
-            var isStart = dropAgentProgress.Start();
+            var isStart = dropAgentProcess.Start();
         }
 
 
@@ -996,7 +996,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
             return (_debugSettings.IsEnableDataHubLog != _debugSettingsTemp.IsEnableDataHubLog);
         }
 
-        private void ExectuteState()
+        private void ExecuteState()
         {
             var modeState = DebugModeState.Normal;
 
