@@ -151,7 +151,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                     // read back, so a first run starts from the same state as a saved file.
                     debugSettings = BinaryFile.Instance.ReadFromBinaryFile<DebugSettings>(FileName);
                 }
-                catch (FileNotFoundException fex)
+                catch (FileNotFoundException)
                 {
                     var setting = new DebugSettings();
                     setting.GaCode = Constants.CodeAnalysis.ConstantString.OriginalGaCode;
@@ -247,7 +247,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 // Scaling is computed even if loading the settings failed.
                 this.ScalingNumber = GetScalingNumber();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -545,7 +545,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
             {
                 this._isCompleteUninstallTutorial = value;
                 this.RaisePropertyChanged("IsCompleteUninstallTutorial");
-                var result = RegistryHelper.SetDataValue(Constants.RegKey.CompleteUninstallTutorial, value);
+                RegistryHelper.SetDataValue(Constants.RegKey.CompleteUninstallTutorial, value);
             }
         }
 
@@ -559,7 +559,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
             {
                 this._isExtensionTutorial = value;
                 this.RaisePropertyChanged("IsExtensionTutorial");
-                var result = RegistryHelper.SetDataValue(Constants.RegKey.ExtensionTutorial, value);
+                RegistryHelper.SetDataValue(Constants.RegKey.ExtensionTutorial, value);
             }
         }
 
@@ -573,7 +573,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
             {
                 this._isPrivacyGuardTutorial = value;
                 this.RaisePropertyChanged("IsPrivacyGuardTutorial");
-                var result = RegistryHelper.SetDataValue(Constants.RegKey.PrivacyGuardTutorial, value);
+                RegistryHelper.SetDataValue(Constants.RegKey.PrivacyGuardTutorial, value);
             }
         }
 
@@ -587,7 +587,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
             {
                 this._isAutorunTutorial = value;
                 this.RaisePropertyChanged("IsAutorunTutorial");
-                var result = RegistryHelper.SetDataValue(Constants.RegKey.AutorunTutorial, value);
+                RegistryHelper.SetDataValue(Constants.RegKey.AutorunTutorial, value);
             }
         }
 
@@ -835,7 +835,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
         {
             // This command is meant to raise an unhandled exception on purpose, so that crash
             // handling can be exercised.
-            StreamReader sr = new StreamReader(String.Empty);
+            new StreamReader(String.Empty);
         }
 
         private void ShowCleanWindows(object obj)
@@ -912,7 +912,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                 }
             };
 
-            var isStart = dropAgentProcess.Start();
+            dropAgentProcess.Start();
         }
 
 
@@ -1051,7 +1051,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
                     }
                 };
 
-                var isStart = proc.Start();
+                proc.Start();
                 // The new process is started before shutting down, so the tool comes back after
                 // this instance exits.
                 Application.Current.Shutdown();
