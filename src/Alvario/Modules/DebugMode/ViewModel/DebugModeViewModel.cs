@@ -645,8 +645,8 @@ namespace Alvario.Modules.DebugMode.ViewModel
 
         /// <summary>
         /// Fits a 4:3 box into the work area and scales it against a 1080x720 base, capped at 1.0.
-        /// For a 1040x1920 work area the 95% pass gives 988x1317.3, so value1 is about 1.372,
-        /// value2 is about 1.220, and the result is capped to 1.0.
+        /// For a 1040x1920 work area the 95% pass gives 988x1317.3, so heightScaling is about
+        /// 1.372, widthScaling is about 1.220, and the result is capped to 1.0.
         /// </summary>
         private double GetScalingNumber()
         {
@@ -654,7 +654,7 @@ namespace Alvario.Modules.DebugMode.ViewModel
 
             double height = SystemParameters.WorkArea.Height, width = 0;
             const double BaseHeight = 720, BaseWidth = 1080;
-            double value1 = 1.0, value2 = 1.0;
+            double heightScaling = 1.0, widthScaling = 1.0;
             var percent = 95.0;
             // Each pass tries a height 1% smaller than the last, starting at 95% of the work area
             // height, until the 4:3 width also fits. Because percent is decremented after use, the
@@ -677,21 +677,21 @@ namespace Alvario.Modules.DebugMode.ViewModel
 
             // Each value is the ratio of the fitted size to the base size. For a 1000x700 work
             // area the fitted size is 665x886.7, which gives 0.924 for height and 0.821 for width.
-            value1 = scalingNumber - (((BaseHeight - height) / (BaseHeight / 100.0)) / 100.0);
-            value2 = scalingNumber - (((BaseWidth - width) / (BaseWidth / 100.0)) / 100.0);
+            heightScaling = scalingNumber - (((BaseHeight - height) / (BaseHeight / 100.0)) / 100.0);
+            widthScaling = scalingNumber - (((BaseWidth - width) / (BaseWidth / 100.0)) / 100.0);
 
 
             // The smaller ratio wins, so the box fits in both directions. In the 1000x700 example
             // the result is 0.821.
-            if (value1 != 1.0 || value2 != 1.0)
+            if (heightScaling != 1.0 || widthScaling != 1.0)
             {
-                if (value1 < value2)
+                if (heightScaling < widthScaling)
                 {
-                    scalingNumber = value1;
+                    scalingNumber = heightScaling;
                 }
                 else
                 {
-                    scalingNumber = value2;
+                    scalingNumber = widthScaling;
                 }
             }
 
