@@ -248,19 +248,19 @@ namespace Alvario.Modules.DebugMode
         private bool GetDebugMode()
         {
             int value = 0;
-            string keyName = "DebugMode";
-                RegistryKey register = null;
+            string valueName = "DebugMode";
+            RegistryKey registryKey = null;
             try
             {
-                register = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alvario\\AlvarioMs");
-                if (register != null)
+                registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alvario\\AlvarioMs");
+                if (registryKey != null)
                 {
                     // Checking the name list first means GetValue is only called for an existing
                     // value, so its ToString is not reached on a missing one.
-                    List<string> list = new List<string>(register.GetValueNames());
-                    if (list.Contains(keyName))
+                    List<string> list = new List<string>(registryKey.GetValueNames());
+                    if (list.Contains(valueName))
                     {
-                        if (int.TryParse(register.GetValue(keyName).ToString(), out value) && value == 1)
+                        if (int.TryParse(registryKey.GetValue(valueName).ToString(), out value) && value == 1)
                         {
                             return true;
                         }
@@ -270,9 +270,9 @@ namespace Alvario.Modules.DebugMode
             finally
             {
                 // The finally closes the key on every path, including the early return true.
-                if (register != null)
+                if (registryKey != null)
                 {
-                    register.Close();
+                    registryKey.Close();
                 }
             }
 
